@@ -1,0 +1,229 @@
+namespace RalviTra.Controller
+{
+    using Admin.Controls;
+    using log4net;
+    using Net2MgrBase.Controller;
+    using System;
+    using System.Windows.Forms;
+    using System.Drawing;
+
+    /// <summary>
+    /// Keeps the proxy connection panel in step with its settings. The panel is added to the base
+    /// form hidden until Activate is called.
+    /// </summary>
+    class ProxySettingsCtrl : I_Controller
+    {
+        #region Events
+        public event BoolValueChangeHandler
+            OnValidityChanged;
+        #endregion
+        #region Members
+
+        // Controller Settings
+        private static readonly ILog
+            m_logger = LogManager.GetLogger("ProxySettingsCtrl");
+
+        // Settings object
+        private AppSettings m_settings;
+
+        // Main panel
+        private ProxySettingsPanel m_panel;
+
+        #endregion
+        #region Properties
+
+        /// <summary>
+        /// Flag whether the contents of this controller have limited
+        /// visibility for management operators.
+        /// E.g. the component is hidden or merely  concealed by
+        /// extraordinary passwords.
+        /// </summary>
+        public Boolean MustBeConcealed { get; set; }
+
+        #endregion
+        #region Members
+
+        /// <summary>
+        /// Holds the last result of IsValid. It starts as true so that validity before the first
+        /// check is accepted.
+        /// </summary>
+        private Boolean m_valid = true;
+
+        #endregion
+
+        /// <summary>
+        /// Constructor of the proxy settings controller
+        /// </summary>
+        /// <param name="baseForm"></param>
+        public ProxySettingsCtrl(Form baseForm,
+                                 AppSettings settings,
+                                 ToolTip tooltip)
+        {
+            // Initialization
+            m_settings = settings;
+
+            // Create panel
+            m_panel = new ProxySettingsPanel(tooltip);
+
+            // register as a dialog
+            baseForm.Controls.Add(m_panel);
+
+            // register event handler
+            m_panel.A(
+                new EventHandler(
+                    HandleSomeChanged));
+
+            // Position
+            m_panel.Location = new Point(38, 68);
+
+            // Resizing
+            m_panel.Anchor = AnchorStyles.Top |
+                                       AnchorStyles.Bottom |
+                                       AnchorStyles.Left |
+                                       AnchorStyles.Right;
+
+            // Finally hide dialog
+            m_panel.Visible = false;
+        }
+
+        /// <summary>
+        /// Copies each saved proxy value into the panel. Run it before IsChanged, which compares
+        /// these fields pairwise.
+        /// </summary>
+        public void Init()
+        {
+            // Init the proxy connection settings
+            m_panel.A(m_settings.ac());
+            m_panel.A(m_settings.aB());
+            m_panel.A(m_settings.aa());
+            m_panel.a(m_settings.Z());
+            m_panel.a(m_settings.ab());
+            m_panel.B(m_settings.z());
+            m_panel.b(m_settings.aA());
+            m_panel.C(m_settings.aK());
+        }
+
+        public void Activate()
+        {
+            // First show dialog
+            m_panel.Visible = true;
+        }
+
+        public void DeActivate()
+        {
+            m_panel.Visible = false;
+        }
+
+        /// <summary>
+        /// Write-only; it only forwards the flag to the panel.
+        /// </summary>
+        public Boolean GuestAllowed
+        {
+            set
+            {
+                m_panel.c(value);
+            }
+        }
+
+        public bool IsValid()
+        {
+            // Only when the proxy connection is enabled must the two required text fields be
+            // non-blank.
+            if (m_panel.A())
+            {
+                // If this connection type is used it
+                // requires to have substantial field filled!
+                m_valid = !string.IsNullOrWhiteSpace(m_panel.a()) &&
+                          !string.IsNullOrWhiteSpace(m_panel.C());
+            }
+            else
+            {
+                // Proxy connection disabled, fields are ignored
+                m_valid = true;
+            }
+            // Whitespace-only entries count as empty in the check above.
+            return m_valid;
+        }
+
+        /// <summary>
+        /// Any single differing field makes the panel count as changed.
+        /// </summary>
+        public bool IsChanged()
+        {
+            return m_settings.aC() !=
+                    m_panel.A()
+                ||
+                m_settings.aB() !=
+                    m_panel.a()
+                ||
+                m_settings.aa() !=
+                    m_panel.B()
+                ||
+                m_settings.Z() !=
+                    m_panel.b()
+                ||
+                m_settings.ab() !=
+                    m_panel.C()
+                ||
+                m_settings.z() !=
+                    m_panel.c()
+                ||
+                m_settings.aA() !=
+                    m_panel.D()
+                ||
+                m_settings.aK() !=
+                   m_panel.d();
+        }
+
+        /// <summary>
+        /// Each panel field is written to its setting in turn. Saving is left to the caller.
+        /// </summary>
+        public void WriteSettings()
+        {
+            m_settings
+                .f(
+                    m_panel.A()
+                );
+            m_settings
+                .P(
+                    m_panel.a()
+                );
+            m_settings
+                .e(
+                    m_panel.B()
+                );
+            m_settings
+                .E(
+                    m_panel.b()
+                );
+            m_settings
+                .p(
+                    m_panel.C()
+                );
+            m_settings
+                .e(
+                    m_panel.c()
+                );
+            m_settings
+                .F(
+                    m_panel.D()
+                );
+            m_settings
+                .I(
+                    m_panel.d()
+                );
+        }
+
+        #region Event Handler
+
+        private void HandleSomeChanged(
+                Object sender,
+                EventArgs e)
+        {
+            // Validity is re-evaluated on every edit, so listeners see the current result at once.
+            OnValidityChanged?.Invoke(this, IsValid());
+        }
+        #endregion
+    }
+
+}
