@@ -1,3 +1,5 @@
+using System;
+using System.Windows.Forms;
 using B;
 using RalviTra.Controller;
 
@@ -8,6 +10,12 @@ namespace Admin.Controls
     /// </summary>
     public class ConfigFormFactory : ConfigFormBase
     {
+        [STAThread]
+        static void Main()
+        {
+            Application.Run(CreateController().MainForm);
+        }
+
         private static MainLorvaVikWebServerConfigFormCtrl CreateController()
         {
             return new MainLorvaVikWebServerConfigFormCtrl();

@@ -60,7 +60,7 @@ namespace RalviTra.Controller
             baseForm.Controls.Add(m_panel);
 
             // register event handler
-            m_panel.A(
+            m_panel.AddChanged(
                 new EventHandler(
                     HandleSomeChanged));
 
@@ -83,7 +83,7 @@ namespace RalviTra.Controller
         /// </summary>
         public void Init()
         {
-            m_panel.A(m_settings.am());
+            m_panel.SetIgnoreExtensions(m_settings.WebSocketIgnoreExtensions);
         }
 
         #region Interface Implementation
@@ -113,8 +113,8 @@ namespace RalviTra.Controller
         /// </summary>
         public bool IsChanged()
         {
-            return m_settings.am() !=
-                   m_panel.A();
+            return m_settings.WebSocketIgnoreExtensions !=
+                   m_panel.GetIgnoreExtensions();
         }
 
         /// <summary>
@@ -123,8 +123,8 @@ namespace RalviTra.Controller
         /// </summary>
         public void WriteSettings()
         {
-            m_settings.J(
-                m_panel.A()
+            m_settings.WebSocketIgnoreExtensions = (
+                m_panel.GetIgnoreExtensions()
             );
         }
         #endregion

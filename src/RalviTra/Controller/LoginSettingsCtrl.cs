@@ -86,9 +86,9 @@ namespace RalviTra.Controller
         public void Init()
         {
             // Init the guest operator
-            m_panel.SetManualUserEnabled(m_settings.al());
+            m_panel.SetManualUserEnabled(m_settings.ManualUserEnabled);
             // Init Disabled Operators
-            m_panel.SetSelectedIds(m_settings.aM());
+            m_panel.SetSelectedIds(m_settings.DisabledOperatorIds);
         }
 
         /// <summary>
@@ -122,10 +122,10 @@ namespace RalviTra.Controller
         {
             // The selected IDs are compared as text, so a different order or format of the same
             // IDs counts as a change.
-            return m_settings.al() !=
+            return m_settings.ManualUserEnabled !=
                     m_panel.IsManualUserEnabled()
                 ||
-                    m_settings.aM() !=
+                    m_settings.DisabledOperatorIds !=
                     m_panel.GetSelectedIdsText();
         }
 
@@ -135,10 +135,10 @@ namespace RalviTra.Controller
         /// </summary>
         public void WriteSettings()
         {
-            m_settings.i(
+            m_settings.ManualUserEnabled = (
                 m_panel.IsManualUserEnabled()
             );
-            m_settings.t(
+            m_settings.DisabledOperatorIds = (
                 m_panel.GetSelectedIdsText()
             );
         }

@@ -1,4 +1,5 @@
 using System;
+using A;
 using System.Windows.Forms;
 using log4net;
 using Net2MgrBase.Controller;
@@ -27,8 +28,8 @@ namespace RalviTra.Controller
         {
             m_settings = settings;
             m_panel = new SslSettingsPanel(tooltip);
-            m_panel.OnSetACL += new MessageHandler(SetACL);
-            m_panel.OnCreateCert += new MessageHandler(CheckCertificate);
+            m_panel.AddAclRequested(new MessageHandler(SetACL));
+            m_panel.AddCertificateRequested(new MessageHandler(CheckCertificate));
             baseForm.Controls.Add(m_panel);
             m_panel.Location = new System.Drawing.Point(38, 68);
             m_panel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
@@ -43,13 +44,13 @@ namespace RalviTra.Controller
                 // With no saved domain, the panel starts on the machine's local IPv4 address.
                 appDomain = CertificateManager.GetLocalIPv4Address();
             }
-            m_panel.SelectIpAddress(appDomain);
-            m_panel.SSLAcess = m_settings.SSLAccess;
-            m_panel.SSLHttpAccess = m_settings.SSLHttpAccess;
-            m_panel.SSLPort = m_settings.SSLPort;
-            m_panel.ServerPort = m_settings.ServerPort;
-            m_panel.WebSocketPath = m_settings.WebSocketPath;
-            m_panel.SSLVerificationMode = m_settings.SSLVerificationMode;
+            m_panel.Domain = appDomain;
+            m_panel.UseSsl = m_settings.SSLAccess;
+            m_panel.UseCertificateFile = m_settings.SSLHttpAccess;
+            m_panel.Port = m_settings.SSLPort;
+            m_panel.CertificatePath = m_settings.ServerPort;
+            m_panel.SavedCertificatePath = m_settings.WebSocketPath;
+            m_panel.Protocol = m_settings.SSLVerificationMode;
         }
 
         public void Activate()
@@ -66,7 +67,7 @@ namespace RalviTra.Controller
         {
             // Once a certificate run has failed, this stays invalid even after the domain is
             // filled in; only a later successful HTTPS certificate run sets m_valid back to true.
-            if (m_valid && String.IsNullOrWhiteSpace(m_panel.AppDomain)) m_valid = false;
+            if (m_valid && String.IsNullOrWhiteSpace(m_panel.Domain)) m_valid = false;
             return m_valid;
         }
 
@@ -75,24 +76,24 @@ namespace RalviTra.Controller
             // The domain is compared without regard to case, so a change only in letter case does
             // not count as a change. The other fields must match exactly.
             return
-                !m_settings.SSLAccessDomain.Equals(m_panel.AppDomain, StringComparison.OrdinalIgnoreCase) ||
-                m_settings.SSLAccess != m_panel.SSLAcess ||
-                m_settings.SSLHttpAccess != m_panel.SSLHttpAccess ||
-                m_settings.SSLPort != m_panel.SSLPort ||
-                !m_settings.ServerPort.Equals(m_panel.ServerPort) ||
-                !m_settings.WebSocketPath.Equals(m_panel.WebSocketPath) ||
-                m_settings.SSLVerificationMode != m_panel.SSLVerificationMode ;
+                !m_settings.SSLAccessDomain.Equals(m_panel.Domain, StringComparison.OrdinalIgnoreCase) ||
+                m_settings.SSLAccess != m_panel.UseSsl ||
+                m_settings.SSLHttpAccess != m_panel.UseCertificateFile ||
+                m_settings.SSLPort != m_panel.Port ||
+                !m_settings.ServerPort.Equals(m_panel.CertificatePath) ||
+                !m_settings.WebSocketPath.Equals(m_panel.SavedCertificatePath) ||
+                m_settings.SSLVerificationMode != m_panel.Protocol ;
         }
 
         public void WriteSettings()
         {
-            m_settings.SSLAccessDomain = m_panel.AppDomain;
-            m_settings.SSLAccess = m_panel.SSLAcess;
-            m_settings.SSLHttpAccess = m_panel.SSLHttpAccess;
-            m_settings.SSLPort = m_panel.SSLPort;
-            m_settings.ServerPort = m_panel.ServerPort;
-            m_settings.WebSocketPath = m_panel.WebSocketPath;
-            m_settings.SSLVerificationMode = m_panel.SSLVerificationMode;
+            m_settings.SSLAccessDomain = m_panel.Domain;
+            m_settings.SSLAccess = m_panel.UseSsl;
+            m_settings.SSLHttpAccess = m_panel.UseCertificateFile;
+            m_settings.SSLPort = m_panel.Port;
+            m_settings.ServerPort = m_panel.CertificatePath;
+            m_settings.WebSocketPath = m_panel.SavedCertificatePath;
+            m_settings.SSLVerificationMode = m_panel.Protocol;
         }
 
         private void SetACL(object sender, string domain, int port, bool isHttps)
@@ -132,7 +133,7 @@ namespace RalviTra.Controller
                 // failed run blocks saving until a run succeeds. Runs requested for plain HTTP
                 // change nothing.
                 m_valid = HandleCertificate(port, ipOrDomain);
-                m_logger.DebugFormat("CheckCertificate() results: '{0}'.", m_panel.CertificateLogText);
+                m_logger.DebugFormat("CheckCertificate() results: '{0}'.", m_panel.ResultText);
             }
         }
 
@@ -140,10 +141,10 @@ namespace RalviTra.Controller
         {
             if (String.IsNullOrWhiteSpace(appDomain))
             {
-                m_panel.AppendTextToCertificateLog(Lang.invalidDomain);
+                m_panel.AppendResult(Lang.invalidDomain);
                 return false;
             }
-            m_panel.AppendTextToCertificateLog("Start..");
+            m_panel.AppendResult("Start..");
 
             try
             {
@@ -153,19 +154,19 @@ namespace RalviTra.Controller
                 // cancelled stops the run, and a message for that step is written to the log.
                 if (!HandleRootCertificate(cA))
                 {
-                    m_panel.AppendTextToCertificateLog(Lang.rootCertificateCreationFailed);
+                    m_panel.AppendResult(Lang.rootCertificateCreationFailed);
                     return false;
                 }
 
                 if (!HandleApplicationCertificate(cA))
                 {
-                    m_panel.AppendTextToCertificateLog(Lang.appCertificateCreationFailed);
+                    m_panel.AppendResult(Lang.appCertificateCreationFailed);
                     return false;
                 }
 
                 if (!HandleBindCertificateToPort(cA))
                 {
-                    m_panel.AppendTextToCertificateLog(Lang.bindCertificateFailed);
+                    m_panel.AppendResult(Lang.bindCertificateFailed);
                     return false;
                 }
 
@@ -173,11 +174,11 @@ namespace RalviTra.Controller
             }
             catch (Exception e)
             {
-                m_panel.AppendTextToCertificateLog(Lang.exceptionError + Environment.NewLine);
-                m_panel.AppendTextToCertificateLog(e.Message + Environment.NewLine);
+                m_panel.AppendResult(Lang.exceptionError + Environment.NewLine);
+                m_panel.AppendResult(e.Message + Environment.NewLine);
                 // The base directory is shown so that failures tied to the working folder can be
                 // traced from the log text.
-                m_panel.AppendTextToCertificateLog(String.Format(Lang.currentDir, AppDomain.CurrentDomain.BaseDirectory));
+                m_panel.AppendResult(String.Format(Lang.currentDir, AppDomain.CurrentDomain.BaseDirectory));
                 return false;
             }
             return true;
@@ -193,16 +194,16 @@ namespace RalviTra.Controller
                 var result = AskPermissionToRemoveCertificate();
                 if (result == DialogResult.Yes)
                 {
-                    m_panel.AppendTextToCertificateLog(Lang.removingAppCertficate);
+                    m_panel.AppendResult(Lang.removingAppCertficate);
                     cA.RemoveAppCertificates();
 
-                    m_panel.AppendTextToCertificateLog(Lang.creatingAppCertificate);
-                    m_panel.AppendTextToCertificateLog(Lang.storingAppCertificate);
+                    m_panel.AppendResult(Lang.creatingAppCertificate);
+                    m_panel.AppendResult(Lang.storingAppCertificate);
                     cA.CreateAppCertificate();
                 }
                 else if (result == DialogResult.No)
                 {
-                    m_panel.AppendTextToCertificateLog(Lang.usingExistingCertificate);
+                    m_panel.AppendResult(Lang.usingExistingCertificate);
                 }
                 else
                 {
@@ -211,8 +212,8 @@ namespace RalviTra.Controller
             }
             else // app certificate does NOT exist
             {
-                m_panel.AppendTextToCertificateLog(Lang.creatingAppCertificate);
-                m_panel.AppendTextToCertificateLog(Lang.storingAppCertificate);
+                m_panel.AppendResult(Lang.creatingAppCertificate);
+                m_panel.AppendResult(Lang.storingAppCertificate);
                 cA.CreateAppCertificate();
             }
             return success;
@@ -227,19 +228,19 @@ namespace RalviTra.Controller
                 // binding is replaced only after the user answers Yes; No or Cancel fails the run.
                 if (cA.IsSslCertificateCurrent())
                 {
-                    m_panel.AppendTextToCertificateLog(Lang.sslPortIsBound);
+                    m_panel.AppendResult(Lang.sslPortIsBound);
                 }
                 else if (AskPermissionToRemoveBoundCertificate() == DialogResult.Yes)
                 {
-                    m_panel.AppendTextToCertificateLog(Lang.replacingBoundCertificate);
+                    m_panel.AppendResult(Lang.replacingBoundCertificate);
                     // The old binding is removed before the new one is made. If BindAppCertificate
                     // then fails, the port is left with no binding.
                     cA.UnbindSsl();
 
-                    m_panel.AppendTextToCertificateLog(Lang.bindingCertificate);
+                    m_panel.AppendResult(Lang.bindingCertificate);
                     if (!cA.BindAppCertificate())
                     {
-                        m_panel.AppendTextToCertificateLog(Lang.failedToBind);
+                        m_panel.AppendResult(Lang.failedToBind);
                         success = false;
                     }
                 }
@@ -250,10 +251,10 @@ namespace RalviTra.Controller
             }
             else
             {
-                m_panel.AppendTextToCertificateLog(Lang.bindingCertificate);
+                m_panel.AppendResult(Lang.bindingCertificate);
                 if (!cA.BindAppCertificate())
                 {
-                    m_panel.AppendTextToCertificateLog(Lang.failedToBind);
+                    m_panel.AppendResult(Lang.failedToBind);
                     success = false;
                 }
             }
@@ -271,13 +272,13 @@ namespace RalviTra.Controller
                 var result = AskPermissionToRemoveRootCertificate();
                 if (result == DialogResult.Yes)
                 {
-                    m_panel.AppendTextToCertificateLog(Lang.removingRootCertificate);
+                    m_panel.AppendResult(Lang.removingRootCertificate);
                     cA.RemoveRootCertificates();
 
-                    m_panel.AppendTextToCertificateLog(Lang.creatingRootCertificate);
+                    m_panel.AppendResult(Lang.creatingRootCertificate);
                     cA.CreateRootCertificate();
 
-                    m_panel.AppendTextToCertificateLog(Lang.storingRootCertificate);
+                    m_panel.AppendResult(Lang.storingRootCertificate);
                     // Both branches that create a root certificate follow it with
                     // ImportAppCertificate, while the log reports this step as storing the root
                     // certificate.
@@ -285,7 +286,7 @@ namespace RalviTra.Controller
                 }
                 else if (result == DialogResult.No)
                 {
-                    m_panel.AppendTextToCertificateLog(Lang.usingRootCertificate);
+                    m_panel.AppendResult(Lang.usingRootCertificate);
                 }
                 else
                 {
@@ -294,9 +295,9 @@ namespace RalviTra.Controller
             }
             else // root certificate dos NOT exist
             {
-                m_panel.AppendTextToCertificateLog(Lang.creatingRootCertificate);
+                m_panel.AppendResult(Lang.creatingRootCertificate);
                 cA.CreateRootCertificate();
-                m_panel.AppendTextToCertificateLog(Lang.storingRootCertificate);
+                m_panel.AppendResult(Lang.storingRootCertificate);
                 cA.ImportAppCertificate();
             }
             return success;
@@ -429,7 +430,7 @@ namespace RalviTra.Controller
 
         public MainLorvaVikWebServerConfigFormCtrl() : base()
         {
-            m_mainForm.Icon = AppIcons.GetMainIcon();
+            m_mainForm.Icon = AppIcons.PrimaryIcon();
         }
 
         /// <summary>

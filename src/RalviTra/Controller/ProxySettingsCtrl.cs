@@ -69,7 +69,7 @@ namespace RalviTra.Controller
             baseForm.Controls.Add(m_panel);
 
             // register event handler
-            m_panel.A(
+            m_panel.AddChanged(
                 new EventHandler(
                     HandleSomeChanged));
 
@@ -93,14 +93,14 @@ namespace RalviTra.Controller
         public void Init()
         {
             // Init the proxy connection settings
-            m_panel.A(m_settings.ac());
-            m_panel.A(m_settings.aB());
-            m_panel.A(m_settings.aa());
-            m_panel.a(m_settings.Z());
-            m_panel.a(m_settings.ab());
-            m_panel.B(m_settings.z());
-            m_panel.b(m_settings.aA());
-            m_panel.C(m_settings.aK());
+            m_panel.SetProxyEnabled(m_settings.ProxyEnabled);
+            m_panel.SetProxyAddress(m_settings.ProxyAddress);
+            m_panel.SetProxyPort(m_settings.ProxyPort);
+            m_panel.SetProxySecure(m_settings.ProxySecure);
+            m_panel.SetProxySecret(m_settings.ProxySecret);
+            m_panel.SetLoginDisabled(m_settings.ProxyLoginDisabled);
+            m_panel.SetM2mDisabled(m_settings.ProxyM2mDisabled);
+            m_panel.SetGuestsAllowed(m_settings.ProxyGuestsAllowed);
         }
 
         public void Activate()
@@ -121,7 +121,7 @@ namespace RalviTra.Controller
         {
             set
             {
-                m_panel.c(value);
+                m_panel.SetGuestsEnabled(value);
             }
         }
 
@@ -129,12 +129,12 @@ namespace RalviTra.Controller
         {
             // Only when the proxy connection is enabled must the two required text fields be
             // non-blank.
-            if (m_panel.A())
+            if (m_panel.GetProxyEnabled())
             {
                 // If this connection type is used it
                 // requires to have substantial field filled!
-                m_valid = !string.IsNullOrWhiteSpace(m_panel.a()) &&
-                          !string.IsNullOrWhiteSpace(m_panel.C());
+                m_valid = !string.IsNullOrWhiteSpace(m_panel.GetProxyAddress()) &&
+                          !string.IsNullOrWhiteSpace(m_panel.GetProxySecret());
             }
             else
             {
@@ -150,29 +150,29 @@ namespace RalviTra.Controller
         /// </summary>
         public bool IsChanged()
         {
-            return m_settings.aC() !=
-                    m_panel.A()
+            return m_settings.ProxyEnabled !=
+                    m_panel.GetProxyEnabled()
                 ||
-                m_settings.aB() !=
-                    m_panel.a()
+                m_settings.ProxyAddress !=
+                    m_panel.GetProxyAddress()
                 ||
-                m_settings.aa() !=
-                    m_panel.B()
+                m_settings.ProxyPort !=
+                    m_panel.GetProxyPort()
                 ||
-                m_settings.Z() !=
-                    m_panel.b()
+                m_settings.ProxySecure !=
+                    m_panel.GetProxySecure()
                 ||
-                m_settings.ab() !=
-                    m_panel.C()
+                m_settings.ProxySecret !=
+                    m_panel.GetProxySecret()
                 ||
-                m_settings.z() !=
-                    m_panel.c()
+                m_settings.ProxyLoginDisabled !=
+                    m_panel.GetLoginDisabled()
                 ||
-                m_settings.aA() !=
-                    m_panel.D()
+                m_settings.ProxyM2mDisabled !=
+                    m_panel.GetM2mDisabled()
                 ||
-                m_settings.aK() !=
-                   m_panel.d();
+                m_settings.ProxyGuestsAllowed !=
+                   m_panel.GetGuestsAllowed();
         }
 
         /// <summary>
@@ -181,36 +181,36 @@ namespace RalviTra.Controller
         public void WriteSettings()
         {
             m_settings
-                .f(
-                    m_panel.A()
+                .ProxyEnabled = (
+                    m_panel.GetProxyEnabled()
                 );
             m_settings
-                .P(
-                    m_panel.a()
+                .ProxyAddress = (
+                    m_panel.GetProxyAddress()
                 );
             m_settings
-                .e(
-                    m_panel.B()
+                .ProxyPort = (
+                    m_panel.GetProxyPort()
                 );
             m_settings
-                .E(
-                    m_panel.b()
+                .ProxySecure = (
+                    m_panel.GetProxySecure()
                 );
             m_settings
-                .p(
-                    m_panel.C()
+                .ProxySecret = (
+                    m_panel.GetProxySecret()
                 );
             m_settings
-                .e(
-                    m_panel.c()
+                .ProxyLoginDisabled = (
+                    m_panel.GetLoginDisabled()
                 );
             m_settings
-                .F(
-                    m_panel.D()
+                .ProxyM2mDisabled = (
+                    m_panel.GetM2mDisabled()
                 );
             m_settings
-                .I(
-                    m_panel.d()
+                .ProxyGuestsAllowed = (
+                    m_panel.GetGuestsAllowed()
                 );
         }
 
