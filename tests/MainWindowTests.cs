@@ -65,21 +65,6 @@ namespace LorvaVikWebServerConfig.Tests
             return window.MainForm.Controls.OfType<T>().Single();
         }
 
-        private static IEnumerable<T> Descendants<T>(Control parent) where T : Control
-        {
-            foreach (Control child in parent.Controls)
-            {
-                if (child is T)
-                {
-                    yield return (T)child;
-                }
-                foreach (T descendant in Descendants<T>(child))
-                {
-                    yield return descendant;
-                }
-            }
-        }
-
         private void Connect(string operatorId, string password)
         {
             Find<TextBox>("serverTextBox").Text = server;
@@ -105,11 +90,11 @@ namespace LorvaVikWebServerConfig.Tests
 
             Assert.Single(window.Messages);
             Assert.True(Page<SslSettingsPanel>().Visible);
-            List<ComboBox> lists = Descendants<ComboBox>(Page<GuestSettingsPanel>()).ToList();
+            List<ComboBox> lists = ControlTree.Descendants<ComboBox>(Page<GuestSettingsPanel>()).ToList();
             Assert.Equal(new[] { Lang.unset, "Alarm desk", "Reception", "System engineer" }, lists[0].Items.Cast<object>().Select((item) => item.ToString()));
             Assert.Equal(new[] { Lang.unset, "Visitors", "Contractors" }, lists[1].Items.Cast<object>().Select((item) => item.ToString()));
             Assert.Equal(new[] { "Alarm desk", "Reception", "System engineer" },
-                Descendants<CheckBox>(Page<LoginSettingsPanel>()).Skip(1).Select((check) => check.Text));
+                ControlTree.Descendants<CheckBox>(Page<LoginSettingsPanel>()).Skip(1).Select((check) => check.Text));
         }
 
         [Fact]
@@ -124,8 +109,8 @@ namespace LorvaVikWebServerConfig.Tests
             Assert.Contains("3", refused);
             Assert.Contains("password", failed);
             Assert.Single(window.Messages);
-            Assert.Empty(Descendants<ComboBox>(Page<GuestSettingsPanel>()).First().Items);
-            Assert.Empty(Descendants<CheckBox>(Page<LoginSettingsPanel>()).Skip(1));
+            Assert.Empty(ControlTree.Descendants<ComboBox>(Page<GuestSettingsPanel>()).First().Items);
+            Assert.Empty(ControlTree.Descendants<CheckBox>(Page<LoginSettingsPanel>()).Skip(1));
         }
 
         [Fact]

@@ -131,7 +131,7 @@ namespace LorvaVikWebServerConfig.Tests
             ctrl.Operators = new List<AccessEntry> { new AccessEntry(4, "Ann"), new AccessEntry(8, "Bob"), new AccessEntry(15, "Cid") };
             ctrl.Init();
             LoginSettingsPanel panel = Panel<LoginSettingsPanel>();
-            List<CheckBox> checks = Checks(panel).Skip(1).ToList();
+            List<CheckBox> checks = ControlTree.Descendants<CheckBox>(panel).Skip(1).ToList();
             Assert.Equal(new[] { "Ann", "Bob", "Cid" }, checks.Select((check) => check.Text));
             Assert.Equal(new[] { true, false, true }, checks.Select((check) => check.Checked));
             Assert.Equal("4,15", panel.GetSelectedIdsText());
@@ -145,23 +145,8 @@ namespace LorvaVikWebServerConfig.Tests
             panel.SetSelectedIds("15, 99");
             Assert.Equal("15", panel.GetSelectedIdsText());
             ctrl.Operators = new List<AccessEntry> { new AccessEntry(8, "Bob") };
-            Assert.Equal(new[] { "Bob" }, Checks(panel).Skip(1).Select((check) => check.Text));
+            Assert.Equal(new[] { "Bob" }, ControlTree.Descendants<CheckBox>(panel).Skip(1).Select((check) => check.Text));
             Assert.Equal("", panel.GetSelectedIdsText());
-        }
-
-        private static IEnumerable<CheckBox> Checks(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                if (child is CheckBox)
-                {
-                    yield return (CheckBox)child;
-                }
-                foreach (CheckBox check in Checks(child))
-                {
-                    yield return check;
-                }
-            }
         }
 
         [Fact]
