@@ -328,30 +328,34 @@ namespace Admin.Controls
             }
             if (this.useCertificateFileCheckBox.Checked)
             {
-                var openFileDialog = new OpenFileDialog
+                using (var openFileDialog = new OpenFileDialog
                 {
                     FileName = CertificatePath,
                     Filter = StringTable.CachedString79()
-                };
-                if (openFileDialog.ShowDialog() == DialogResult.OK)
+                })
                 {
-                    CertificatePath = openFileDialog.FileName;
-                    PasswordDialog CertificateChecker = new PasswordDialog(this.toolTip);
-                    CertificateChecker.SetPassword(SavedCertificatePath);
-                    // Cancelling the password dialog leaves the box checked, keeps the chosen path
-                    // and keeps the previous SavedCertificatePath.
-                    if (CertificateChecker.ShowDialog() == DialogResult.OK)
+                    if (openFileDialog.ShowDialog() == DialogResult.OK)
                     {
-                        this.SavedCertificatePath = CertificateChecker.GetPassword();
-                        return;
+                        CertificatePath = openFileDialog.FileName;
+                        using (PasswordDialog CertificateChecker = new PasswordDialog(this.toolTip))
+                        {
+                            CertificateChecker.SetPassword(SavedCertificatePath);
+                            // Cancelling the password dialog leaves the box checked, keeps the
+                            // chosen path and keeps the previous SavedCertificatePath.
+                            if (CertificateChecker.ShowDialog() == DialogResult.OK)
+                            {
+                                this.SavedCertificatePath = CertificateChecker.GetPassword();
+                                return;
+                            }
+                        }
                     }
-                }
-                else
-                {
-                    // Unchecking here re-enters this handler, which then only updates the control
-                    // states.
-                    this.useCertificateFileCheckBox.Checked = false;
-                    UpdateControlStates();
+                    else
+                    {
+                        // Unchecking here re-enters this handler, which then only updates the
+                        // control states.
+                        this.useCertificateFileCheckBox.Checked = false;
+                        UpdateControlStates();
+                    }
                 }
             }
         }

@@ -444,9 +444,9 @@ namespace LorvaVik.Certificates
                 int lineEnd = rest.IndexOf(Environment.NewLine);
                 if (lineEnd > 0)
                 {
-                    // Stops one character before the line break, then applies the replacement to
-                    // what is left.
-                    result = rest.Substring(0, lineEnd - 1).Replace(StringTable.CachedString141(), StringTable.CachedString142());
+                    // Takes the rest of the line up to the line break, then applies the
+                    // replacement to it.
+                    result = rest.Substring(0, lineEnd).Replace(StringTable.CachedString141(), StringTable.CachedString142());
                 }
             }
             return result;
@@ -467,7 +467,7 @@ namespace LorvaVik.Certificates
                 int lineEnd = rest.IndexOf(Environment.NewLine);
                 if (lineEnd > 0)
                 {
-                    result = rest.Substring(0, lineEnd - 1);
+                    result = rest.Substring(0, lineEnd);
                 }
             }
             return result;
