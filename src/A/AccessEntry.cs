@@ -18,22 +18,22 @@ namespace A
             this.name = name;
         }
 
-        public int A()
+        public int GetId()
         {
             return id;
         }
 
-        public void A(int id)
+        public void SetId(int id)
         {
             this.id = id;
         }
 
-        public void A(string name)
+        public void SetName(string name)
         {
             this.name = name;
         }
 
-        public string a()
+        public string GetName()
         {
             return name;
         }

@@ -13,7 +13,7 @@ namespace B
         /// <summary>
         /// The operators by id, as the Net2 server gave them.
         /// </summary>
-        public Dictionary<int, string> M()
+        public Dictionary<int, string> GetOperatorMap()
         {
             return Operators;
         }

@@ -112,7 +112,7 @@ namespace Admin.Controls
             int index = 0;
             for (int i = 0; i < comboBox.Items.Count; i++)
             {
-                if (((AccessEntry)comboBox.Items[i]).A() == id)
+                if (((AccessEntry)comboBox.Items[i]).GetId() == id)
                 {
                     index = i;
                     break;
@@ -124,7 +124,7 @@ namespace Admin.Controls
         private static int GetSelectedId(ComboBox comboBox)
         {
             AccessEntry entry = comboBox.SelectedItem as AccessEntry;
-            return entry == null ? -1 : entry.A();
+            return entry == null ? -1 : entry.GetId();
         }
 
         private void ApplyLanguage(ToolTip toolTip)

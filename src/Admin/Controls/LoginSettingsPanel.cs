@@ -49,7 +49,7 @@ namespace Admin.Controls
             }
             foreach (AccessEntry entry in operators)
             {
-                operatorsPanel.Controls.Add(new CheckBox { AutoSize = true, Text = entry.a(), Tag = entry.A() });
+                operatorsPanel.Controls.Add(new CheckBox { AutoSize = true, Text = entry.GetName(), Tag = entry.GetId() });
             }
         }
 

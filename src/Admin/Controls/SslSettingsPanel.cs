@@ -183,7 +183,7 @@ namespace Admin.Controls
         {
             get
             {
-                return (SslProtocols)((AccessEntry)this.sslProtocolComboBox.SelectedItem).A();
+                return (SslProtocols)((AccessEntry)this.sslProtocolComboBox.SelectedItem).GetId();
             }
             // Only an exact flag combination matches. With no match the first item (Tls, Tls11 and
             // Tls12) is selected: Tls12 | Tls11 selects the second item, but Tls12 | Tls falls
@@ -193,7 +193,7 @@ namespace Admin.Controls
                 var index = 0;
                 for (var i = 0; i < this.sslProtocolComboBox.Items.Count; i++)
                 {
-                    if ((this.sslProtocolComboBox.Items[i] as AccessEntry).A() == (int)value)
+                    if ((this.sslProtocolComboBox.Items[i] as AccessEntry).GetId() == (int)value)
                     {
                         index = i;
                         break;
@@ -220,8 +220,8 @@ namespace Admin.Controls
         private void AddProtocolItem(int value, string text)
         {
             var entry = new AccessEntry();
-            entry.A(value);
-            entry.A(text);
+            entry.SetId(value);
+            entry.SetName(text);
             this.sslProtocolComboBox.Items.Add(entry);
         }
         #endregion

@@ -16,7 +16,7 @@ namespace LorvaVik.Certificates
         public List<AccessEntry> GetSortedEntries()
         {
             List<AccessEntry> list = new List<AccessEntry>();
-            foreach (KeyValuePair<int, string> item in M())
+            foreach (KeyValuePair<int, string> item in GetOperatorMap())
             {
                 int key = item.Key;
                 string value = item.Value;
@@ -26,8 +26,8 @@ namespace LorvaVik.Certificates
                     list.Add(new AccessEntry(key, value));
                 }
             }
-            // The order is by a() of each entry, not by the map's own enumeration order.
-            return list.OrderBy((entry) => entry.a()).ToList();
+            // The order is by the name of each entry, not by the map's own enumeration order.
+            return list.OrderBy((entry) => entry.GetName()).ToList();
         }
     }
 }
