@@ -28,15 +28,15 @@ namespace Admin.Controls
         /// </summary>
         public void AddChanged(EventHandler handler)
         {
-            EventHandler eventHandler = changed;
-            EventHandler eventHandler2;
+            EventHandler current = changed;
+            EventHandler expected;
             do
             {
-                eventHandler2 = eventHandler;
-                EventHandler value = (EventHandler)Delegate.Combine(eventHandler2, handler);
-                eventHandler = Interlocked.CompareExchange(ref changed, value, eventHandler2);
+                expected = current;
+                EventHandler updated = (EventHandler)Delegate.Combine(expected, handler);
+                current = Interlocked.CompareExchange(ref changed, updated, expected);
             }
-            while (eventHandler != eventHandler2);
+            while (current != expected);
         }
 
         /// <summary>
@@ -45,15 +45,15 @@ namespace Admin.Controls
         /// </summary>
         public void RemoveChanged(EventHandler handler)
         {
-            EventHandler eventHandler = changed;
-            EventHandler eventHandler2;
+            EventHandler current = changed;
+            EventHandler expected;
             do
             {
-                eventHandler2 = eventHandler;
-                EventHandler value = (EventHandler)Delegate.Remove(eventHandler2, handler);
-                eventHandler = Interlocked.CompareExchange(ref changed, value, eventHandler2);
+                expected = current;
+                EventHandler updated = (EventHandler)Delegate.Remove(expected, handler);
+                current = Interlocked.CompareExchange(ref changed, updated, expected);
             }
-            while (eventHandler != eventHandler2);
+            while (current != expected);
         }
 
         public bool GetIgnoreExtensions()

@@ -37,15 +37,15 @@ namespace Admin.Controls
         /// </summary>
         public void AddSettingsChanged(EventHandler handler)
         {
-            EventHandler eventHandler = settingsChanged;
-            EventHandler eventHandler2;
+            EventHandler current = settingsChanged;
+            EventHandler expected;
             do
             {
-                eventHandler2 = eventHandler;
-                EventHandler value = (EventHandler)Delegate.Combine(eventHandler2, handler);
-                eventHandler = Interlocked.CompareExchange(ref settingsChanged, value, eventHandler2);
+                expected = current;
+                EventHandler updated = (EventHandler)Delegate.Combine(expected, handler);
+                current = Interlocked.CompareExchange(ref settingsChanged, updated, expected);
             }
-            while (eventHandler != eventHandler2);
+            while (current != expected);
         }
 
         public bool GetAllowed()

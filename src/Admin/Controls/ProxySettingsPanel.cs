@@ -37,28 +37,28 @@ namespace Admin.Controls
 
         public void AddChanged(EventHandler handler)
         {
-            EventHandler eventHandler = changed;
-            EventHandler eventHandler2;
+            EventHandler current = changed;
+            EventHandler expected;
             do
             {
-                eventHandler2 = eventHandler;
-                EventHandler value = (EventHandler)Delegate.Combine(eventHandler2, handler);
-                eventHandler = Interlocked.CompareExchange(ref changed, value, eventHandler2);
+                expected = current;
+                EventHandler updated = (EventHandler)Delegate.Combine(expected, handler);
+                current = Interlocked.CompareExchange(ref changed, updated, expected);
             }
-            while (eventHandler != eventHandler2);
+            while (current != expected);
         }
 
         public void RemoveChanged(EventHandler handler)
         {
-            EventHandler eventHandler = changed;
-            EventHandler eventHandler2;
+            EventHandler current = changed;
+            EventHandler expected;
             do
             {
-                eventHandler2 = eventHandler;
-                EventHandler value = (EventHandler)Delegate.Remove(eventHandler2, handler);
-                eventHandler = Interlocked.CompareExchange(ref changed, value, eventHandler2);
+                expected = current;
+                EventHandler updated = (EventHandler)Delegate.Remove(expected, handler);
+                current = Interlocked.CompareExchange(ref changed, updated, expected);
             }
-            while (eventHandler != eventHandler2);
+            while (current != expected);
         }
 
         public bool GetProxyEnabled()

@@ -49,49 +49,49 @@ namespace Admin.Controls
         /// swap, CompareExchange returns a different reference and the loop retries with it. The
         /// other three add/remove methods follow the same rule.
         /// </summary>
-        public void AddCertificateRequested(MessageHandler f)
+        public void AddCertificateRequested(MessageHandler handler)
         {
-            MessageHandler g = this.certificateRequested;
-            MessageHandler h;
+            MessageHandler current = this.certificateRequested;
+            MessageHandler expected;
             do
             {
-                h = g;
-                MessageHandler i = (MessageHandler)Delegate.Combine(h, f);
-                g = Interlocked.CompareExchange<MessageHandler>(ref this.certificateRequested, i, h);
-            } while ((object)g != (object)h);
+                expected = current;
+                MessageHandler updated = (MessageHandler)Delegate.Combine(expected, handler);
+                current = Interlocked.CompareExchange<MessageHandler>(ref this.certificateRequested, updated, expected);
+            } while ((object)current != (object)expected);
         }
-        public void RemoveCertificateRequested(MessageHandler f)
+        public void RemoveCertificateRequested(MessageHandler handler)
         {
-            MessageHandler g = this.certificateRequested;
-            MessageHandler h;
+            MessageHandler current = this.certificateRequested;
+            MessageHandler expected;
             do
             {
-                h = g;
-                MessageHandler i = (MessageHandler)Delegate.Remove(h, f);
-                g = Interlocked.CompareExchange<MessageHandler>(ref this.certificateRequested, i, h);
-            } while ((object)g != (object)h);
+                expected = current;
+                MessageHandler updated = (MessageHandler)Delegate.Remove(expected, handler);
+                current = Interlocked.CompareExchange<MessageHandler>(ref this.certificateRequested, updated, expected);
+            } while ((object)current != (object)expected);
         }
-        public void AddAclRequested(MessageHandler f)
+        public void AddAclRequested(MessageHandler handler)
         {
-            MessageHandler g = this.aclRequested;
-            MessageHandler h;
+            MessageHandler current = this.aclRequested;
+            MessageHandler expected;
             do
             {
-                h = g;
-                MessageHandler i = (MessageHandler)Delegate.Combine(h, f);
-                g = Interlocked.CompareExchange<MessageHandler>(ref this.aclRequested, i, h);
-            } while ((object)g != (object)h);
+                expected = current;
+                MessageHandler updated = (MessageHandler)Delegate.Combine(expected, handler);
+                current = Interlocked.CompareExchange<MessageHandler>(ref this.aclRequested, updated, expected);
+            } while ((object)current != (object)expected);
         }
-        public void RemoveAclRequested(MessageHandler f)
+        public void RemoveAclRequested(MessageHandler handler)
         {
-            MessageHandler g = this.aclRequested;
-            MessageHandler h;
+            MessageHandler current = this.aclRequested;
+            MessageHandler expected;
             do
             {
-                h = g;
-                MessageHandler i = (MessageHandler)Delegate.Remove(h, f);
-                g = Interlocked.CompareExchange<MessageHandler>(ref this.aclRequested, i, h);
-            } while ((object)g != (object)h);
+                expected = current;
+                MessageHandler updated = (MessageHandler)Delegate.Remove(expected, handler);
+                current = Interlocked.CompareExchange<MessageHandler>(ref this.aclRequested, updated, expected);
+            } while ((object)current != (object)expected);
         }
         public string CertificatePath
         {
@@ -202,10 +202,10 @@ namespace Admin.Controls
                 this.sslProtocolComboBox.SelectedIndex = index;
             }
         }
-        public SslSettingsPanel(ToolTip f)
+        public SslSettingsPanel(ToolTip toolTip)
         {
             InitializeComponent();
-            this.ApplyTexts(f);
+            this.ApplyTexts(toolTip);
 
             // Item order matters, because index 0 is the default and also the fallback in the
             // Protocol setter.
@@ -228,9 +228,9 @@ namespace Admin.Controls
 
 
         #region 表示文字列の設定
-        private void ApplyTexts(ToolTip f)
+        private void ApplyTexts(ToolTip toolTip)
         {
-            this.toolTip = f;
+            this.toolTip = toolTip;
             this.headerLabel.Text = Lang.webSettingHdr;
             this.webSettingsGroup.Text = Lang.webSettings;
             this.domainLabel.Text = Lang.domain;
@@ -242,17 +242,17 @@ namespace Admin.Controls
             this.certPathLabel.Text = Lang.certPath;
             this.sslProtocolLabel.Text = Lang.sslProtocol;
             // ツールチップの表記を変更
-            f.SetToolTip(this.setAclButton, Lang.ttSetACL);
-            f.SetToolTip(this.setCertificateButton, Lang.ttCheckCertificate);
-            f.SetToolTip(this.domainLabel, Lang.ttDomain);
-            f.SetToolTip(this.domainTextBox, Lang.ttDomain);
-            f.SetToolTip(this.resultTextBox, Lang.ttResult);
-            f.SetToolTip(this.sslProtocolComboBox, Lang.ttSupportedSSLProtocols);
+            toolTip.SetToolTip(this.setAclButton, Lang.ttSetACL);
+            toolTip.SetToolTip(this.setCertificateButton, Lang.ttCheckCertificate);
+            toolTip.SetToolTip(this.domainLabel, Lang.ttDomain);
+            toolTip.SetToolTip(this.domainTextBox, Lang.ttDomain);
+            toolTip.SetToolTip(this.resultTextBox, Lang.ttResult);
+            toolTip.SetToolTip(this.sslProtocolComboBox, Lang.ttSupportedSSLProtocols);
         }
         #endregion
 
         #region イベント
-        private void SetCertificateButton_Click(object f, EventArgs g)
+        private void SetCertificateButton_Click(object sender, EventArgs e)
         {
             // With no subscriber, the click does nothing and the results are left unchanged.
             if (this.certificateRequested != null)
@@ -268,7 +268,7 @@ namespace Admin.Controls
         /// Both radios are wired here, so one switch fires this twice. Both calls read httpsRadio,
         /// so the result is the same. Any port typed by the user is replaced with 6443 or 6080.
         /// </summary>
-        private void ProtocolRadio_CheckedChanged(object f, EventArgs g)
+        private void ProtocolRadio_CheckedChanged(object sender, EventArgs e)
         {
             if (this.httpsRadio.Checked)
             {
@@ -282,7 +282,7 @@ namespace Admin.Controls
             }
             UpdateControlStates();
         }
-        private void SetAclButton_Click(object f, EventArgs g)
+        private void SetAclButton_Click(object sender, EventArgs e)
         {
             if (this.aclRequested != null)
             {
@@ -293,10 +293,9 @@ namespace Admin.Controls
         /// Each call adds one line. Refresh repaints right away, so lines appear even while the UI
         /// thread is still busy in a handler.
         /// </summary>
-        public void AppendResult(string f)
+        public void AppendResult(string text)
         {
-            SslSettingsPanel t = this;
-            t.resultTextBox.Text = t.resultTextBox.Text + f + Environment.NewLine;
+            this.resultTextBox.Text = this.resultTextBox.Text + text + Environment.NewLine;
             this.resultTextBox.Refresh();
         }
         public string ResultText
@@ -317,7 +316,7 @@ namespace Admin.Controls
             this.certPathLabel.Visible = this.useCertificateFileCheckBox.Enabled && this.useCertificateFileCheckBox.Checked;
             this.certPathTextBox.Visible = this.useCertificateFileCheckBox.Enabled && this.useCertificateFileCheckBox.Checked;
         }
-        private void UseCertificateFileCheckBox_CheckedChanged(object f, EventArgs g)
+        private void UseCertificateFileCheckBox_CheckedChanged(object sender, EventArgs e)
         {
             UpdateControlStates();
             // When the checkbox is set while the panel is hidden, as when settings are loaded, no
@@ -337,14 +336,14 @@ namespace Admin.Controls
                     if (openFileDialog.ShowDialog() == DialogResult.OK)
                     {
                         CertificatePath = openFileDialog.FileName;
-                        using (PasswordDialog CertificateChecker = new PasswordDialog(this.toolTip))
+                        using (PasswordDialog passwordDialog = new PasswordDialog(this.toolTip))
                         {
-                            CertificateChecker.SetPassword(SavedCertificatePath);
+                            passwordDialog.SetPassword(SavedCertificatePath);
                             // Cancelling the password dialog leaves the box checked, keeps the
                             // chosen path and keeps the previous SavedCertificatePath.
-                            if (CertificateChecker.ShowDialog() == DialogResult.OK)
+                            if (passwordDialog.ShowDialog() == DialogResult.OK)
                             {
-                                this.SavedCertificatePath = CertificateChecker.GetPassword();
+                                this.SavedCertificatePath = passwordDialog.GetPassword();
                                 return;
                             }
                         }
@@ -359,7 +358,7 @@ namespace Admin.Controls
                 }
             }
         }
-        private void DomainTextBox_Leave(object f, EventArgs g)
+        private void DomainTextBox_Leave(object sender, EventArgs e)
         {
             // Trimming makes a whitespace-only domain count as empty, so the certificate button
             // stays disabled.
@@ -369,13 +368,13 @@ namespace Admin.Controls
         #endregion
 
         #region デザイナ
-        protected override void Dispose(bool f)
+        protected override void Dispose(bool disposing)
         {
-            if (f && this.components != null)
+            if (disposing && this.components != null)
             {
                 this.components.Dispose();
             }
-            base.Dispose(f);
+            base.Dispose(disposing);
         }
         private void InitializeComponent()
         {
