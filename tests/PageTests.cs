@@ -187,7 +187,7 @@ namespace LorvaVikWebServerConfig.Tests
             panel.Protocol = SslProtocols.Tls12;
             panel.UseCertificateFile = true;
             panel.CertificatePath = "server.pfx";
-            panel.SavedCertificatePath = "pass";
+            panel.CertificatePassword = "pass";
             ctrl.WriteSettings();
 
             Assert.Equal(new object[] { "Web.Example", false, 7000, SslProtocols.Tls12, true, "server.pfx", "pass" },

@@ -21,7 +21,7 @@ namespace Admin.Controls
         private ToolTip toolTip;
         private MessageHandler certificateRequested;
         private MessageHandler aclRequested;
-        private string savedCertificatePath;
+        private string certificatePassword;
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Panel mainPanel;
         private System.Windows.Forms.Button setAclButton;
@@ -104,15 +104,15 @@ namespace Admin.Controls
                 this.certPathTextBox.Text = value;
             }
         }
-        public string SavedCertificatePath
+        public string CertificatePassword
         {
             get
             {
-                return this.savedCertificatePath;
+                return this.certificatePassword;
             }
             set
             {
-                this.savedCertificatePath = value;
+                this.certificatePassword = value;
             }
         }
         public bool UseCertificateFile
@@ -338,12 +338,12 @@ namespace Admin.Controls
                         CertificatePath = openFileDialog.FileName;
                         using (PasswordDialog passwordDialog = new PasswordDialog(this.toolTip))
                         {
-                            passwordDialog.SetPassword(SavedCertificatePath);
+                            passwordDialog.SetPassword(CertificatePassword);
                             // Cancelling the password dialog leaves the box checked, keeps the
-                            // chosen path and keeps the previous SavedCertificatePath.
+                            // chosen path and keeps the previous CertificatePassword.
                             if (passwordDialog.ShowDialog() == DialogResult.OK)
                             {
-                                this.SavedCertificatePath = passwordDialog.GetPassword();
+                                this.CertificatePassword = passwordDialog.GetPassword();
                                 return;
                             }
                         }

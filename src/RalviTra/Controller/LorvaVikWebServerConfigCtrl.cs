@@ -49,7 +49,7 @@ namespace RalviTra.Controller
             m_panel.UseCertificateFile = m_settings.SSLHttpAccess;
             m_panel.Port = m_settings.SSLPort;
             m_panel.CertificatePath = m_settings.ServerPort;
-            m_panel.SavedCertificatePath = m_settings.WebSocketPath;
+            m_panel.CertificatePassword = m_settings.WebSocketPath;
             m_panel.Protocol = m_settings.SSLVerificationMode;
         }
 
@@ -81,7 +81,7 @@ namespace RalviTra.Controller
                 m_settings.SSLHttpAccess != m_panel.UseCertificateFile ||
                 m_settings.SSLPort != m_panel.Port ||
                 !m_settings.ServerPort.Equals(m_panel.CertificatePath) ||
-                !m_settings.WebSocketPath.Equals(m_panel.SavedCertificatePath) ||
+                !m_settings.WebSocketPath.Equals(m_panel.CertificatePassword) ||
                 m_settings.SSLVerificationMode != m_panel.Protocol ;
         }
 
@@ -92,7 +92,7 @@ namespace RalviTra.Controller
             m_settings.SSLHttpAccess = m_panel.UseCertificateFile;
             m_settings.SSLPort = m_panel.Port;
             m_settings.ServerPort = m_panel.CertificatePath;
-            m_settings.WebSocketPath = m_panel.SavedCertificatePath;
+            m_settings.WebSocketPath = m_panel.CertificatePassword;
             m_settings.SSLVerificationMode = m_panel.Protocol;
         }
 
