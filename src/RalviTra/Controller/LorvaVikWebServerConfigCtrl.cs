@@ -98,25 +98,25 @@ namespace RalviTra.Controller
 
         private void SetACL(object sender, string domain, int port, bool isHttps)
         {
-            String portOrProt = (isHttps) ? "https" : "http";
-            String url = String.Format("{0}://+:{1}/ ", portOrProt, port);
+            String scheme = (isHttps) ? "https" : "http";
+            String url = String.Format("{0}://+:{1}/ ", scheme, port);
             try
             {
                 int result = NetshRunner.AddUrlAcl(url);
-                String exlain;
+                String explanation;
                 // A zero exit code means the reservation was added; any other code is shown as a
                 // warning with the number, not raised as an exception.
                 if (result == 0)
                 {
-                    exlain = Lang.aclAdded;
-                    MessageBox.Show(exlain, Lang.message, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    explanation = Lang.aclAdded;
+                    MessageBox.Show(explanation, Lang.message, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 else
                 {
-                    exlain = String.Format(Lang.netshExitCode, result);
-                    MessageBox.Show(exlain, Lang.error, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    explanation = String.Format(Lang.netshExitCode, result);
+                    MessageBox.Show(explanation, Lang.error, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
-                m_logger.DebugFormat("SetACL result: '{0}', text: '{1}'.", result, exlain);
+                m_logger.DebugFormat("SetACL result: '{0}', text: '{1}'.", result, explanation);
             }
             catch (Exception e)
             {
@@ -148,23 +148,23 @@ namespace RalviTra.Controller
 
             try
             {
-                CertificateManager cA = new CertificateManager(sslPort,appDomain);
+                CertificateManager certificateManager = new CertificateManager(sslPort,appDomain);
                 // Order matters: the root certificate is handled first, then the application
                 // certificate, and only then the port binding. The first step that fails or is
                 // cancelled stops the run, and a message for that step is written to the log.
-                if (!HandleRootCertificate(cA))
+                if (!HandleRootCertificate(certificateManager))
                 {
                     m_panel.AppendResult(Lang.rootCertificateCreationFailed);
                     return false;
                 }
 
-                if (!HandleApplicationCertificate(cA))
+                if (!HandleApplicationCertificate(certificateManager))
                 {
                     m_panel.AppendResult(Lang.appCertificateCreationFailed);
                     return false;
                 }
 
-                if (!HandleBindCertificateToPort(cA))
+                if (!HandleBindCertificateToPort(certificateManager))
                 {
                     m_panel.AppendResult(Lang.bindCertificateFailed);
                     return false;
@@ -184,10 +184,10 @@ namespace RalviTra.Controller
             return true;
         }
 
-        private bool HandleApplicationCertificate(CertificateManager cA)
+        private bool HandleApplicationCertificate(CertificateManager certificateManager)
         {
             bool success = true;
-            if (cA.HasAppCertificate())
+            if (certificateManager.HasAppCertificate())
             {
                 // Yes replaces the existing certificate, No keeps it and goes on, and Cancel (or
                 // closing the dialog) stops the run without changing anything.
@@ -195,11 +195,11 @@ namespace RalviTra.Controller
                 if (result == DialogResult.Yes)
                 {
                     m_panel.AppendResult(Lang.removingAppCertficate);
-                    cA.RemoveAppCertificates();
+                    certificateManager.RemoveAppCertificates();
 
                     m_panel.AppendResult(Lang.creatingAppCertificate);
                     m_panel.AppendResult(Lang.storingAppCertificate);
-                    cA.CreateAppCertificate();
+                    certificateManager.CreateAppCertificate();
                 }
                 else if (result == DialogResult.No)
                 {
@@ -214,19 +214,19 @@ namespace RalviTra.Controller
             {
                 m_panel.AppendResult(Lang.creatingAppCertificate);
                 m_panel.AppendResult(Lang.storingAppCertificate);
-                cA.CreateAppCertificate();
+                certificateManager.CreateAppCertificate();
             }
             return success;
         }
 
-        private bool HandleBindCertificateToPort(CertificateManager cA)
+        private bool HandleBindCertificateToPort(CertificateManager certificateManager)
         {
             bool success = true;
-            if (cA.IsSslBound())
+            if (certificateManager.IsSslBound())
             {
                 // A binding that already uses the current certificate is kept as it is. Any other
                 // binding is replaced only after the user answers Yes; No or Cancel fails the run.
-                if (cA.IsSslCertificateCurrent())
+                if (certificateManager.IsSslCertificateCurrent())
                 {
                     m_panel.AppendResult(Lang.sslPortIsBound);
                 }
@@ -235,10 +235,10 @@ namespace RalviTra.Controller
                     m_panel.AppendResult(Lang.replacingBoundCertificate);
                     // The old binding is removed before the new one is made. If BindAppCertificate
                     // then fails, the port is left with no binding.
-                    cA.UnbindSsl();
+                    certificateManager.UnbindSsl();
 
                     m_panel.AppendResult(Lang.bindingCertificate);
-                    if (!cA.BindAppCertificate())
+                    if (!certificateManager.BindAppCertificate())
                     {
                         m_panel.AppendResult(Lang.failedToBind);
                         success = false;
@@ -252,7 +252,7 @@ namespace RalviTra.Controller
             else
             {
                 m_panel.AppendResult(Lang.bindingCertificate);
-                if (!cA.BindAppCertificate())
+                if (!certificateManager.BindAppCertificate())
                 {
                     m_panel.AppendResult(Lang.failedToBind);
                     success = false;
@@ -262,10 +262,10 @@ namespace RalviTra.Controller
             return success;
         }
 
-        private bool HandleRootCertificate(CertificateManager cA)
+        private bool HandleRootCertificate(CertificateManager certificateManager)
         {
             bool success = true;
-            if (cA.HasRootCertificate())
+            if (certificateManager.HasRootCertificate())
             {
                 // Yes recreates the root, No keeps the existing one, and Cancel ends the whole run
                 // before any application certificate work starts.
@@ -273,16 +273,16 @@ namespace RalviTra.Controller
                 if (result == DialogResult.Yes)
                 {
                     m_panel.AppendResult(Lang.removingRootCertificate);
-                    cA.RemoveRootCertificates();
+                    certificateManager.RemoveRootCertificates();
 
                     m_panel.AppendResult(Lang.creatingRootCertificate);
-                    cA.CreateRootCertificate();
+                    certificateManager.CreateRootCertificate();
 
                     m_panel.AppendResult(Lang.storingRootCertificate);
                     // Both branches that create a root certificate follow it with
                     // ImportAppCertificate, while the log reports this step as storing the root
                     // certificate.
-                    cA.ImportAppCertificate();
+                    certificateManager.ImportAppCertificate();
                 }
                 else if (result == DialogResult.No)
                 {
@@ -296,9 +296,9 @@ namespace RalviTra.Controller
             else // root certificate dos NOT exist
             {
                 m_panel.AppendResult(Lang.creatingRootCertificate);
-                cA.CreateRootCertificate();
+                certificateManager.CreateRootCertificate();
                 m_panel.AppendResult(Lang.storingRootCertificate);
-                cA.ImportAppCertificate();
+                certificateManager.ImportAppCertificate();
             }
             return success;
         }
