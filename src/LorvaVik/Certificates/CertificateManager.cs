@@ -226,20 +226,20 @@ namespace LorvaVik.Certificates
                 if (certificates.Count > 0)
                 {
                     string subject = string.Format(StringTable.CachedString114(), StringTable.CachedString115());
-                    X509Certificate2Collection x509Certificate2Collection = new X509Certificate2Collection();
+                    X509Certificate2Collection rootCertificates = new X509Certificate2Collection();
                     // Matches are collected first and removed in one RemoveRange call. Nothing is
                     // removed when none match.
                     foreach (X509Certificate2 certificate in certificates)
                     {
                         if (certificate.Subject.Equals(subject))
                         {
-                            x509Certificate2Collection.Add(certificate);
+                            rootCertificates.Add(certificate);
                         }
                     }
-                    if (x509Certificate2Collection.Count > 0)
+                    if (rootCertificates.Count > 0)
                     {
-                        Logger.DebugFormat(StringTable.CachedString117(), x509Certificate2Collection.Count);
-                        store.RemoveRange(x509Certificate2Collection);
+                        Logger.DebugFormat(StringTable.CachedString117(), rootCertificates.Count);
+                        store.RemoveRange(rootCertificates);
                     }
                 }
             }
@@ -337,14 +337,14 @@ namespace LorvaVik.Certificates
             // Resolved like a tool path, so this throws when the file is missing both locally and
             // from the lookup.
             string filePath = FindToolPath(StringTable.CachedString126());
-            X509Certificate2 x509Certificate2 = new X509Certificate2(filePath);
+            X509Certificate2 certificate = new X509Certificate2(filePath);
 
             X509Store store = new X509Store(StoreName.My, StoreLocation.LocalMachine);
             Logger.DebugFormat(StringTable.CachedString130(), filePath);
             try
             {
                 store.Open(OpenFlags.ReadWrite);
-                store.Add(x509Certificate2);
+                store.Add(certificate);
             }
             finally
             {
@@ -539,9 +539,9 @@ namespace LorvaVik.Certificates
         public string ComputeCertificateHash(X509Certificate2 certificate)
         {
             byte[] hashBytes = null;
-            using (SHA256Managed sHA256Managed = new SHA256Managed())
+            using (SHA256Managed sha256 = new SHA256Managed())
             {
-                hashBytes = sHA256Managed.ComputeHash(certificate.RawData);
+                hashBytes = sha256.ComputeHash(certificate.RawData);
             }
             string hash = BitConverter.ToString(hashBytes).Replace(StringTable.CachedString150(), string.Empty).ToLower();
 
