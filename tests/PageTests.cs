@@ -235,10 +235,10 @@ namespace LorvaVikWebServerConfig.Tests
         {
             KeyedPasswordDialog confirmed = new KeyedPasswordDialog();
             confirmed.Show();
-            confirmed.Press(13);
+            confirmed.Press((int)Keys.Enter);
             KeyedPasswordDialog escaped = new KeyedPasswordDialog();
             escaped.Show();
-            escaped.Press(27);
+            escaped.Press((int)Keys.Escape);
 
             Assert.Equal(DialogResult.OK, confirmed.DialogResult);
             Assert.Equal(DialogResult.Cancel, escaped.DialogResult);

@@ -53,13 +53,13 @@ namespace Admin.Controls
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            // The key code is read from the message's WParam, not from keyData. One code confirms
-            // and closes, another closes unconfirmed, and every key still goes on to the base
+            // The key code is read from the message's WParam, not from keyData. Enter confirms
+            // and closes, Escape closes unconfirmed, and every key still goes on to the base
             // handler.
             int keyCode = msg.WParam.ToInt32();
-            if (keyCode != 13)
+            if (keyCode != (int)Keys.Enter)
             {
-                if (keyCode == 27)
+                if (keyCode == (int)Keys.Escape)
                 {
                     Close();
                 }
